@@ -370,9 +370,9 @@ namespace ALTELIX
             }//try{
             catch
             {
-                // Any exception from the port, such as the device being unplugged, ends the thread
-                // after this message box.
-                MessageBox.Show("Error Message", "COMPORT ERROR!");
+                // Closing the port or aborting the thread also throws here; the message box is only
+                // for a port that fails while open, such as the device being unplugged.
+                if (cRS232.msc.IsOpen) MessageBox.Show("Error Message", "COMPORT ERROR!");
             }
         }
 
