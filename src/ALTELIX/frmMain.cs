@@ -347,13 +347,13 @@ namespace ALTELIX
                     {
                         if (cRS232.CMD_MessageFromDevice())
                         {
-                            cRS232.cmd = cRS232.CMD_RxBuf[1];
-                            cRS232.size = (UInt16)(cRS232.CMD_RxBuf[2] + cRS232.CMD_RxBuf[3] * 256);
+                            cRS232.cmd = cRS232.CMD_RxBuf[4];
+                            cRS232.size = (UInt16)(cRS232.CMD_RxBuf[5] + cRS232.CMD_RxBuf[6] * 256);
                             // The copy is capped by the declared size, by the length of data
-                            // (1024), and by the buffer length minus 4. This keeps it in bounds
+                            // (1024), and by the buffer length minus 7. This keeps it in bounds
                             // for any size value.
-                            int copyCount = Math.Min((int)cRS232.size, Math.Min(cRS232.data.Length, cRS232.CMD_RxBuf.Length - 4));
-                            for (i = 0; i < copyCount; i++) cRS232.data[i] = cRS232.CMD_RxBuf[i + 4];
+                            int copyCount = Math.Min((int)cRS232.size, Math.Min(cRS232.data.Length, cRS232.CMD_RxBuf.Length - 7));
+                            for (i = 0; i < copyCount; i++) cRS232.data[i] = cRS232.CMD_RxBuf[i + 7];
                             cRS232.RecFlag = true;
                             cRS232.RecCNT++;
                         }//if (CMD_MessageFromDevice())

@@ -46,7 +46,7 @@ namespace nRS232
         /// <summary>
         /// Steps loc forward by one and wraps to 0 at MAX.
         /// </summary>
-        public static void INSERT_CHAR(UInt16 MAX, ref UInt32 loc) { loc = (UInt16)((loc + 1) % MAX); }
+        public static void INSERT_CHAR(UInt16 MAX, ref UInt16 loc) { loc = (UInt16)((loc + 1) % MAX); }
         /// <summary>
         /// Returns the low byte of the plain sum of the first size bytes of buf. For example, bytes
         /// 200 and 100 sum to 300, which masks to 44. The result never exceeds 0xFF even though the
@@ -150,10 +150,11 @@ namespace nRS232
 
         //
         //  Protocol
-        // 01 : Command(2)
-        // 02 : size (2)
-        // 03 ~ size + (02)
-        // size + 03 :: bcc
+        // 00 ~ 03 : STX1
+        // 04 : Command
+        // 05 ~ 06 : size
+        // 07 ~ size + 06
+        // size + 07 :: bcc
         //
         public static Boolean CMD_MessageFromDevice()
         {
@@ -168,7 +169,7 @@ namespace nRS232
                     {
                         CMD_RxBuf[CMD_RX_STATE] = temp;
                         CMD_RX_STATE = 1;
-                        CMD_BCC = (byte)(CMD_BCC + temp);
+                        CMD_BCC = temp;
                     }
                     break;
                 case 1:
@@ -221,18 +222,18 @@ namespace nRS232
 		            CMD_BCC  = (byte) (CMD_BCC + temp);
 		            // Drops the frame when the declared length would run past CMD_RxBuf. This
 		            // keeps the default branch inside the 4096-byte array.
-		            if (DATA_CNT + 4 >= CMD_RxBuf.Length) RS232_INIT();
+		            if (DATA_CNT + 7 >= CMD_RxBuf.Length) RS232_INIT();
 		            break;
                 default:
-                    // While the state is below DATA_CNT + 4, each byte is payload. The byte
+                    // While the state is below DATA_CNT + 7, each byte is payload. The byte
                     // arriving at exactly that state is the checksum.
-                    if (CMD_RX_STATE < (UInt16)(DATA_CNT + 4))
+                    if (CMD_RX_STATE < (UInt16)(DATA_CNT + 7))
                     {
                         CMD_BCC = (byte)(CMD_BCC + temp);
                         CMD_RxBuf[CMD_RX_STATE] = temp;
                         CMD_RX_STATE++;
                     }
-                    else if (CMD_RX_STATE == (UInt16)(DATA_CNT + 4))
+                    else if (CMD_RX_STATE == (UInt16)(DATA_CNT + 7))
                     {
                         if (temp == CMD_BCC)
                         {
@@ -249,7 +250,7 @@ namespace nRS232
                     }
                     break;
             }
-            DELETE_CHAR(MaxBuffer, ref Tail);
+            INSERT_CHAR(MaxBuffer, ref Tail);
 	        return retFlag;
         }
 
