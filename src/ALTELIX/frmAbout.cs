@@ -15,7 +15,7 @@ namespace ALTELIX
         /// </summary>
         private void frmAbout_Load(object sender, EventArgs e)
         {
-            if (Owner != null) labTitle.Text = Owner.Text;
+            labTitle.Text = Owner.Text;
         }
 
         private void btnOK_Click(object sender, EventArgs e)
@@ -28,7 +28,7 @@ namespace ALTELIX
         /// </summary>
         private void frmAbout_FormClosed(object sender, FormClosedEventArgs e)
         {
-            if (Owner != null) Owner.Visible = true;
+            Owner.Visible = true;
         }
     }
 }

@@ -12,21 +12,16 @@ namespace ALTELIX.Tests
         [Fact]
         public void Connect_OpensThePortAndUncheckingClosesIt()
         {
-            using (BoardStandIn board = new BoardStandIn())
-            using (frmMain frm = new frmMain())
+            BoardStandIn.WithBoard((frm, board) =>
             {
-                frm.Show();
-                CheckBox chkConnect = Field<CheckBox>(frm, "chkConnect");
-                Field<ToolStripComboBox>(frm, "cmbPort").Text = board.Link;
-                chkConnect.Checked = true;
                 Assert.Equal(board.Link + ":O.K", Field<ToolStripLabel>(frm, "labPortStatus").Text);
                 Assert.True(Field<Button>(frm, "btnUpdate").Enabled);
                 Assert.True(Field<ToolStripMenuItem>(frm, "mnuManualCheck").Enabled);
-                chkConnect.Checked = false;
+                Field<CheckBox>(frm, "chkConnect").Checked = false;
                 Assert.Equal("Serial Port", Field<ToolStripLabel>(frm, "labPortStatus").Text);
                 Assert.False(Field<Button>(frm, "btnUpdate").Enabled);
                 Assert.False(Field<ToolStripMenuItem>(frm, "mnuManualCheck").Enabled);
-            }
+            });
         }
 
         [Fact]
@@ -46,22 +41,19 @@ namespace ALTELIX.Tests
         [Fact]
         public void Disconnect_EndsTheReceiveThreadQuietly()
         {
-            using (BoardStandIn board = new BoardStandIn())
-            using (frmMain frm = new frmMain())
+            BoardStandIn.WithBoard((frm, board) =>
             {
-                frm.Show();
                 CheckBox chkConnect = Field<CheckBox>(frm, "chkConnect");
-                Field<ToolStripComboBox>(frm, "cmbPort").Text = board.Link;
                 for (int i = 0; i < 30; i++)
                 {
-                    chkConnect.Checked = true;
                     Thread thread = Field<Thread>(frm, "THREAD_RS232");
                     Thread.Sleep(50);
                     chkConnect.Checked = false;
                     Assert.True(thread.Join(3000), "the receive thread is still running (held by a message box?)");
+                    chkConnect.Checked = true;
                 }
                 Assert.Single(Application.OpenForms.Cast<Form>());
-            }
+            });
         }
     }
 }

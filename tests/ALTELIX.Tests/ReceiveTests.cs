@@ -66,29 +66,10 @@ namespace ALTELIX.Tests
             Assert.Equal(payload, found[0].Skip(7).Take(20).ToArray());
         }
 
-        static void WithBoard(Action<frmMain, BoardStandIn> job)
-        {
-            using (BoardStandIn board = new BoardStandIn())
-            using (frmMain frm = new frmMain())
-            {
-                frm.Show();
-                Field<ToolStripComboBox>(frm, "cmbPort").Text = board.Link;
-                Field<CheckBox>(frm, "chkConnect").Checked = true;
-                try
-                {
-                    job(frm, board);
-                }
-                finally
-                {
-                    Field<CheckBox>(frm, "chkConnect").Checked = false;
-                }
-            }
-        }
-
         [Fact]
         public void Update_SendsTheImageToTheBoard()
         {
-            WithBoard((frm, board) =>
+            BoardStandIn.WithBoard((frm, board) =>
             {
                 string file = board.Link + ".image.bin";
                 byte[] image = Enumerable.Range(0, 2500).Select(i => (byte)(i * 31 + 7)).ToArray();
@@ -106,7 +87,7 @@ namespace ALTELIX.Tests
         [Fact]
         public void ManualCheck_BootReadyAndFindModeFollowTheBoard()
         {
-            WithBoard((frm, board) =>
+            BoardStandIn.WithBoard((frm, board) =>
             {
                 Label labMode = Field<Label>(frm, "labMode");
                 Call(frm, "findModeToolStripMenuItem_Click_1", null, EventArgs.Empty);
