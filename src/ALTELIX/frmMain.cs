@@ -182,7 +182,7 @@ namespace ALTELIX
         /// <summary>
         /// Sends the total size first, then the image in 1024-byte blocks. For example, 2500 bytes
         /// gives 3 blocks of 1024, 1024 and 452 bytes. Each block is tried up to 3 times before the
-        /// whole download fails.
+        /// whole download fails. With no image loaded (size 0) it fails before sending anything.
         /// </summary>
         private Boolean FW_Download_Process()
         {
@@ -190,7 +190,7 @@ namespace ALTELIX
             int loc = 0;
             byte[] buf = new byte[1024];
 
-            if (Data_Size_Send(cData.size))
+            if (cData.size > 0 && Data_Size_Send(cData.size))
             {
                 listMessage.Items.Add("   3. F/W Download Start.....");
                 listMessage.Items.Add("  ");
@@ -347,6 +347,8 @@ namespace ALTELIX
                     {
                         if (cRS232.CMD_MessageFromDevice())
                         {
+                            // The last frame must be handed on by the UI timer tick first.
+                            while (cRS232.RecFlag && cRS232.msc.IsOpen) System.Threading.Thread.Sleep(1);
                             cRS232.cmd = cRS232.CMD_RxBuf[4];
                             cRS232.size = (UInt16)(cRS232.CMD_RxBuf[5] + cRS232.CMD_RxBuf[6] * 256);
                             // The copy is capped by the declared size, by the length of data

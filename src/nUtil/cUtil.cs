@@ -1096,10 +1096,10 @@ namespace nUtil {
 
             for (int i = 0; i < inStr.Length; i++)
             {
-                vData[i] = Convert.ToInt16(Char2Byte(ch[i]));                                
+                vData[inStr.Length - 1 - i] = Convert.ToInt16(Char2Byte(ch[i]));                                
             }
 
-            return Convert.ToUInt16((vData[3] * 256 * 16) + (vData[2] * 256) + 16 + (vData[1]*16) + vData[0]);
+            return Convert.ToUInt16((vData[3] * 256 * 16) + (vData[2] * 256) + (vData[1]*16) + vData[0]);
 
         }              
 

@@ -79,6 +79,7 @@ namespace ALTELIX.Tests
             Assert.Equal("C:\\a\\", cUtil.File_Seperate_From_FullName(0, "C:\\a\\b.bin"));
             Assert.Equal("b.bin", cUtil.File_Seperate_From_FullName(1, "C:\\a\\b.bin"));
             Assert.Equal(0x1234, cUtil.Dual_Byte_To_UInt16(0x12, 0x34));
+            Assert.Equal(0xFFF0, cUtil.MyHex2UInt16("FFF0"));
             Assert.Equal("01:01:01.50", cUtil.ProcessTime_Convert_to_String(90061.5f));
             Assert.Equal("2024\t03\t05\t09\t07\t02", cUtil.DateTime_String_Convert_Type_A(new DateTime(2024, 3, 5, 9, 7, 2)));
         }
